@@ -4,9 +4,9 @@ using System.Data;
 
 namespace galnevex.ExcelManager
 {
-    class SLImportFunctions
+    static class SLImportFunctions
     {
-        public static void ImportDataTable(IXLWorksheet ws, int RowIndex, int ColumnIndex, DataTable Data, bool IncludeHeader)
+        public static void ImportDataTable(this IXLWorksheet ws, int RowIndex, int ColumnIndex, DataTable Data, bool IncludeHeader)
         {
             if (Data == null) return;
 

@@ -52,6 +52,7 @@ namespace galnevex.ExcelManager
 
         public static DataSet ExportToDataSet(Stream stream, bool useHeaderRow = true)
         {
+            System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
             using (stream)
             {
                 using (var reader = ExcelReaderFactory.CreateReader(stream))
