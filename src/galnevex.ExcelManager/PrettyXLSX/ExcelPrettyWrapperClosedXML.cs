@@ -275,7 +275,7 @@ namespace galnevex.ExcelManager
 
         #endregion
 
-        public void EvaluateAllFormulaCells() { }
+        public void EvaluateAllFormulaCells() { _workbook.RecalculateAllFormulas(); }
 
         public byte[] AsByteArray()
         {
