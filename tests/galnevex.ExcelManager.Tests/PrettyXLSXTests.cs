@@ -107,6 +107,32 @@ namespace galnevex.ExcelManager.Tests
         }
 
         [Fact]
+        public void Cells_KeepLeadingZerosAndReadNoThousandsSeparator()
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("pt-BR");
+            try
+            {
+                using (var excel = new PrettyXLSX())
+                {
+                    excel.AddRow(new[] { Plain("1.5"), Plain("1,5"), Plain("007") }, 0, 0);
+
+                    using (var wb = Saved(excel))
+                    {
+                        var ws = wb.Worksheet(1);
+                        Assert.Equal("1.5", ws.Cell("A1").GetString());
+                        Assert.Equal(1.5, ws.Cell("B1").GetDouble());
+                        Assert.Equal("007", ws.Cell("C1").GetString());
+                    }
+                }
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void Sheets_AreNamedAndAddedWithOrWithoutFormat()
         {
             var rows = new List<Cell[]>

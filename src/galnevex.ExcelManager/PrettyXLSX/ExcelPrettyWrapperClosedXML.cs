@@ -368,10 +368,13 @@ namespace galnevex.ExcelManager
             }
             else
             {
-                // Try to write as number so Excel formulas receive proper numeric types
-                if (int.TryParse(cell.Value, out int intVal))
+                // Try to write as number so Excel formulas receive proper numeric types;
+                // codes with leading zeros stay text, and no thousands separator is read
+                if (cell.Value?.Length > 1 && cell.Value[0] == '0' && char.IsDigit(cell.Value[1]))
+                    xlCell.Value = cell.Value;
+                else if (int.TryParse(cell.Value, out int intVal))
                     xlCell.Value = (double)intVal;
-                else if (double.TryParse(cell.Value, out double dblVal))
+                else if (double.TryParse(cell.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentCulture, out double dblVal))
                     xlCell.Value = dblVal;
                 else
                     xlCell.Value = cell.Value ?? string.Empty;
