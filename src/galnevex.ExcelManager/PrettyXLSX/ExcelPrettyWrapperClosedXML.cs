@@ -24,23 +24,23 @@ namespace galnevex.ExcelManager
         // Map SpreadsheetLight color indices to System.Drawing.Color
         internal static readonly Dictionary<Int16, Color> ColorMap = new Dictionary<Int16, Color>
         {
-            {9, Color.FromArgb(255,255,255)},     //White
-            {10, Color.FromArgb(255,51,51)},      //Red
-            {12, Color.FromArgb(102,178,255)},    //Blue
-            {13, Color.FromArgb(255,255,0)},      //Yellow
-            {14, Color.FromArgb(255,153,153)},    //Pink
-            {17, Color.FromArgb(153,255,153)},    //Green
-            {20, Color.FromArgb(204,153,255)},    //Violet
-            {31, Color.FromArgb(192,192,192)},    //Gray25%
-            {23, Color.FromArgb(128,128,128)},    //Gray50%
-            {35, Color.FromArgb(204,226,198)},    //LightGreen
-            {48, Color.FromArgb(235,240,243)},    //LightBlue
-            {53, Color.FromArgb(204,102,0)},      //Orange
-            {54, Color.FromArgb(128,128,128)},    //BlueGrey
-            {55, Color.FromArgb(153,153,153)},    //Grey40%
-            {57, Color.FromArgb(204,255,204)},    //SeaGreen
-            {62, Color.FromArgb(153,76,0)},       //Indigo  
-            {8, Color.FromArgb(0,0,0)}            //Black
+            {ExcelColorIndex.White, Color.FromArgb(255,255,255)},
+            {ExcelColorIndex.Red, Color.FromArgb(255,51,51)},
+            {ExcelColorIndex.Blue, Color.FromArgb(102,178,255)},
+            {ExcelColorIndex.Yellow, Color.FromArgb(255,255,0)},
+            {ExcelColorIndex.Pink, Color.FromArgb(255,153,153)},
+            {ExcelColorIndex.Green, Color.FromArgb(153,255,153)},
+            {ExcelColorIndex.Violet, Color.FromArgb(204,153,255)},
+            {ExcelColorIndex.Grey25Percent, Color.FromArgb(192,192,192)},
+            {ExcelColorIndex.Grey50Percent, Color.FromArgb(128,128,128)},
+            {ExcelColorIndex.LightGreen, Color.FromArgb(204,226,198)},
+            {ExcelColorIndex.LightBlue, Color.FromArgb(235,240,243)},
+            {ExcelColorIndex.Orange, Color.FromArgb(204,102,0)},
+            {ExcelColorIndex.BlueGrey, Color.FromArgb(128,128,128)},
+            {ExcelColorIndex.Grey40Percent, Color.FromArgb(153,153,153)},
+            {ExcelColorIndex.SeaGreen, Color.FromArgb(204,255,204)},
+            {ExcelColorIndex.Indigo, Color.FromArgb(153,76,0)},
+            {ExcelColorIndex.Black, Color.FromArgb(0,0,0)}
         };
 
         // Pre-computed XLColor cache — converts System.Drawing.Color → XLColor once per unique color
@@ -202,7 +202,7 @@ namespace galnevex.ExcelManager
             }
         }
 
-        public void AddSheets(List<DataTable> dts, Int16 headerRowColorIndex = 31, Int16 alternateRowColorIndex = 9, bool withAltColor = false)
+        public void AddSheets(List<DataTable> dts, Int16 headerRowColorIndex = ExcelColorIndex.Grey25Percent, Int16 alternateRowColorIndex = ExcelColorIndex.White, bool withAltColor = false)
         {
             foreach (var item in dts)
             {
