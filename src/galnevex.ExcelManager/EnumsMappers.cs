@@ -291,7 +291,7 @@ namespace galnevex.ExcelManager
 
         internal static XLTableTheme MapTableStyleType(TableStyleType ts)
         {
-            return (ts) switch
+            return ts switch
             {
                 TableStyleType.Light1 => XLTableTheme.TableStyleLight1,
                 TableStyleType.Light2 => XLTableTheme.TableStyleLight2,

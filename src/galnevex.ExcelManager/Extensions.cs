@@ -57,7 +57,7 @@ namespace galnevex.ExcelManager
             {
                 using (var reader = ExcelReaderFactory.CreateReader(stream))
                 {
-                    var ds = reader.AsDataSet(new ExcelDataSetConfiguration
+                    return reader.AsDataSet(new ExcelDataSetConfiguration
                     {
                         ConfigureDataTable = (tableReader) => new ExcelDataTableConfiguration
                         {
@@ -65,7 +65,6 @@ namespace galnevex.ExcelManager
                         },
                         UseColumnDataType = true
                     });
-                    return ds;
                 }
             }
         }
@@ -78,8 +77,8 @@ namespace galnevex.ExcelManager
 
         public static DataTable ExportFirstSheetToDataTable(Stream stream, bool useHeaderRow = true)
         {
-            var ds = ExportToDataTables(stream, useHeaderRow);
-            return ds.FirstOrDefault();
+            var tables = ExportToDataTables(stream, useHeaderRow);
+            return tables.FirstOrDefault();
         }
 
         public static DataTable ExportFirstSheetToDataTable(string excelPath, bool useHeaderRow = true)

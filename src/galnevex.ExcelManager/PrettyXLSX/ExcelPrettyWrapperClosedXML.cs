@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 
@@ -99,7 +100,7 @@ namespace galnevex.ExcelManager
 
         #endregion
 
-        #region Parte1
+        #region Rows / Sheets
         internal int GetLastRowNum()
         {
             SelectPrimarySheet();
@@ -363,8 +364,7 @@ namespace galnevex.ExcelManager
 
             if (cell.IsFormula)
             {
-                string formula = cell.Value ?? string.Empty;
-                xlCell.FormulaA1 = formula;
+                xlCell.FormulaA1 = cell.Value ?? string.Empty;
             }
             else
             {
@@ -373,8 +373,8 @@ namespace galnevex.ExcelManager
                 if (cell.Value?.Length > 1 && cell.Value[0] == '0' && char.IsDigit(cell.Value[1]))
                     xlCell.Value = cell.Value;
                 else if (int.TryParse(cell.Value, out int intVal))
-                    xlCell.Value = (double)intVal;
-                else if (double.TryParse(cell.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentCulture, out double dblVal))
+                    xlCell.Value = intVal;
+                else if (double.TryParse(cell.Value, NumberStyles.Float, CultureInfo.CurrentCulture, out double dblVal))
                     xlCell.Value = dblVal;
                 else
                     xlCell.Value = cell.Value ?? string.Empty;
